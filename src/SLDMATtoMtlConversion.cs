@@ -369,17 +369,22 @@ namespace MtlConversion
                         mtlFilePath = outputFolderPath + libname + ".mtl";
                     }
                 }
+                else if (mtlFilePath.EndsWith(".mtl"))
+                {
+                    // An output ending in ".mtl" is the library file itself: its name is the
+                    // library name and its folder the output folder.
+                    libname = Path.GetFileNameWithoutExtension(mtlFilePath);
+                    outputFolder = Path.GetDirectoryName(mtlFilePath);
+                }
                 else
                 {
                     libname = Path.GetFileNameWithoutExtension(inFilePath);
-                    // A caller-supplied output is always treated as a folder and gets "\name.mtl"
-                    // appended; a path that already names a file ends up with the file name nested
-                    // inside it.
+                    // Any other output (the window's) is a folder and gets "\name.mtl" appended.
                     mtlFilePath = mtlFilePath + @"\" + libname + ".mtl";
                 }
 
                 // On the command line an existing file is never overwritten: result stays None, so
-                // neither branch below runs and bNoOverwrite stays false.
+                // bNoOverwrite is set below.
                 if (File.Exists(mtlFilePath))
                 {
                     Console.WriteLine("The file '{0}' already exists. Please select different database for migration.", mtlFilePath);
@@ -411,10 +416,10 @@ namespace MtlConversion
                         materialTableMigration.SetMaterialsFolderPath(tempFolderPath);
                     }
                 }
-                else if (result == DialogResult.No)
+                else
                 {
-                    // bNoOverwrite makes the caller skip all writing steps and lets the Run button
-                    // be enabled again.
+                    // Only Yes overwrites. bNoOverwrite makes the caller skip all writing steps and
+                    // lets the Run button be enabled again.
                     bNoOverwrite = true;
                 }
             }
@@ -588,7 +593,7 @@ namespace MtlConversion
                             // The Optical attributes are consumed strictly by position: the first
                             // scales the ambient colour, the second is transparency (opacity = 1 -
                             // value, so 0.25 gives 0.75), the third scales diffuse, the fourth
-                            // scales specular, the fifth is skipped by the next read, the sixth
+                            // scales specular, the fifth is shininess, the sixth
                             // scales emission. Reordering attributes in the source file shifts
                             // every property.
                             temp1 = (float)Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
@@ -613,8 +618,7 @@ namespace MtlConversion
                             faceStyle.SpecularBlue = B * temp1;
 
                             xmlreader.MoveToNextAttribute();
-                            // Shininess receives the value still held in temp1 from the specular
-                            // attribute, because the value at this attribute is never read.
+                            temp1 = (float)Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
                             faceStyle.Shininess = temp1;
 
                             xmlreader.MoveToNextAttribute();
@@ -760,8 +764,8 @@ namespace MtlConversion
                 xmlPropertyElement = xmlDoc.CreateElement("Property");
                 xmlMatElement.AppendChild(xmlPropertyElement);
                 // The three style properties take indices 20 to 22; only the face style gets a
-                // value, which the reader sets to the material name so it matches the face style
-                // added later under a name built from the material.
+                // value, which the reader sets to "classification:material", the name of the face
+                // style added later for the material.
                 xmlPropertyElement.SetAttribute("Index", (Index + 20).ToString());
                 xmlPropertyElement.SetAttribute("Name", Property[Index]);
                 if (Index == 0)
@@ -943,7 +947,7 @@ namespace MtlConversion
                                     case "swatchcolor":
                                         {
                                             xmlreader.MoveToAttribute(0);
-                                            swMtl.m_swatchColorFaceStyle = name;
+                                            swMtl.m_swatchColorFaceStyle = classificationName + @":" + name;
                                             continue;
                                         }
                                     case "EX":
