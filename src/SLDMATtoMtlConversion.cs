@@ -259,7 +259,9 @@ namespace MtlConversion
                             // The count shown is a static total that is never reset, so a second
                             // migration in the same session reports the sum of both runs.
                             MessageBox.Show(Resource1.strMsg_MigrationComplete + nTotalNumberOfMaterialsMigrated.ToString(), Resource1.strMsg_MaterialDBMigrationTitle, MessageBoxButtons.OK);
-                            System.Windows.Forms.Application.Exit();
+                            // Ends the process as closing the form does; Mono deadlocks when that
+                            // Environment.Exit runs inside Application.Exit.
+                            System.Environment.Exit(0);
                         }
                     }
                     else
@@ -1346,6 +1348,11 @@ namespace MtlConversion
             {
 
                 return false;
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // Without Windows access rules (Mono), no rule denies writing.
+                return true;
             }
         }
 
