@@ -49,7 +49,13 @@ namespace MtlConversion.Tests
         // Runs a command-line job to its end and gives what it printed.
         internal string Run(params string[] args)
         {
-            using (Process process = Start(args))
+            return Output(Start(args));
+        }
+
+        // Waits for a started process to end and gives what it printed.
+        internal static string Output(Process process)
+        {
+            using (process)
             {
                 string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();

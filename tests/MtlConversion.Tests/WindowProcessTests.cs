@@ -17,13 +17,7 @@ namespace MtlConversion.Tests
 
         private static string Xdotool(string args)
         {
-            ProcessStartInfo start = new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true };
-            using (Process xdotool = Process.Start(start))
-            {
-                string output = xdotool.StandardOutput.ReadToEnd();
-                xdotool.WaitForExit();
-                return output;
-            }
+            return Exe.Output(Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true }));
         }
 
         private static string[] Windows()
