@@ -259,9 +259,9 @@ namespace MtlConversion
                             // The count shown is a static total that is never reset, so a second
                             // migration in the same session reports the sum of both runs.
                             MessageBox.Show(Resource1.strMsg_MigrationComplete + nTotalNumberOfMaterialsMigrated.ToString(), Resource1.strMsg_MaterialDBMigrationTitle, MessageBoxButtons.OK);
-                            // Ends the process as closing the form does; Mono deadlocks when that
+                            // Closing the form ends the process; Mono deadlocks when its
                             // Environment.Exit runs inside Application.Exit.
-                            System.Environment.Exit(0);
+                            System.Windows.Forms.Application.OpenForms[0].Close();
                         }
                     }
                     else
@@ -1214,7 +1214,9 @@ namespace MtlConversion
         private void SLDMATtoMtlConversion_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closing the form ends the whole process at once, so code after Application.Run in
-            // Main never runs in UI mode.
+            // Main never runs in UI mode. The form is disposed first: Mono's finalizers at exit
+            // fail on a form whose message boxes it still owns.
+            Dispose();
             System.Environment.Exit(0);
         }
 

@@ -48,7 +48,7 @@ namespace MtlConversion.Tests
             return window;
         }
 
-        // The program ended; one left running is ended, so that it takes no later test's keys.
+        // The program ended with 0; one left running is ended, so that it takes no later test's keys.
         private static void AssertEnds(Process window)
         {
             bool ended = window.WaitForExit(30000);
@@ -57,6 +57,7 @@ namespace MtlConversion.Tests
                 window.Kill();
             }
             Assert.True(ended);
+            Assert.Equal(0, window.ExitCode);
         }
 
         [Fact]
@@ -96,10 +97,24 @@ namespace MtlConversion.Tests
         }
 
         [Fact]
-        public void EscClosesTheWindow()
+        public void EscClosesTheWindowAfterAMessage()
         {
+            string text = Path.Combine(exe.Folder, "materials.txt");
+            File.WriteAllText(text, "");
             using (Process window = StartWindow())
             {
+                string[] main = Windows();
+                // Browse, pick a file that is not a .sldmat, and OK to the invalid-file message.
+                Xdotool("key Tab space");
+                Xdotool("search --sync --onlyvisible --name \"Select the SolidWorks\" windowfocus");
+                Thread.Sleep(500);
+                Xdotool("type \"" + text + "\"");
+                Xdotool("key Return");
+                AnswerMessage(main);
+                // With no window manager the window takes keys again once clicked: on the input box.
+                Thread.Sleep(500);
+                Xdotool("mousemove --window " + main[0] + " 218 63 click 1");
+                Thread.Sleep(500);
                 Xdotool("key Escape");
                 AssertEnds(window);
             }
