@@ -290,6 +290,12 @@ namespace MtlConversion
             catch (Exception)
             {
                 helpFlag = 1;
+                // Solid Edge is quit so no hidden instance is left running after a failure.
+                if (application != null)
+                {
+                    quitUtility();
+                    application = null;
+                }
             }
 
             // Help is printed whenever any earlier step set helpFlag, including an exception
@@ -360,8 +366,8 @@ namespace MtlConversion
                     materialTableMigration.GetMaterialsFolderPath(out outputFolderPath);
                     outputFolder = outputFolderPath;
                     // A separator is added only when the materials folder path lacks a trailing
-                    // backslash; Last() throws on an empty path, which the outer catch swallows
-                    // and leaves no library created.
+                    // backslash; Last() throws on an empty path, which ends the migration with no
+                    // library created.
                     if (outputFolderPath.Last() != '\\')
                     {
                         mtlFilePath = outputFolderPath + @"\" + libname + ".mtl";
@@ -427,6 +433,9 @@ namespace MtlConversion
             }
             catch (Exception)
             {
+                // The caller's catch ends the migration, so nothing is written to a library that
+                // was not made.
+                throw;
             }
         }
 
@@ -577,10 +586,9 @@ namespace MtlConversion
                         // so this Add must stay immediately before that lookup.
                         faceStyles.Add(classificationN + @":" + materialN, "");
 
-                        // Skips forward until the Optical element; if the file has no such element
-                        // after a swatch, this loop runs until Read stops advancing at end of file
-                        // and never exits.
-                        while (xmlreader.Name != "sldcolorswatch:Optical")
+                        // Skips forward until the Optical element, or to the end of the file when
+                        // no such element follows the swatch.
+                        while (xmlreader.Name != "sldcolorswatch:Optical" && !xmlreader.EOF)
                         {
                             xmlreader.Read();
                         }
@@ -650,6 +658,10 @@ namespace MtlConversion
             catch (Exception)
             {
 
+            }
+            finally
+            {
+                xmlreader.Close();
             }
         }
 
@@ -736,7 +748,9 @@ namespace MtlConversion
 
             catch (Exception)
             {
-
+                // A failed import ends the migration in the caller's catch, with no success
+                // message.
+                throw;
             }
         }
 
@@ -1067,6 +1081,7 @@ namespace MtlConversion
                     xmlreader.MoveToElement();
                 }
             }
+            xmlreader.Close();
             xmlDoc.Save(xmlFilePath);
         }
 
@@ -1429,6 +1444,12 @@ namespace MtlConversion
             if (dlg.Show(this.Handle))
             {
                 txtboxSEFilePath.Text = dlg.FileName;
+                // The text-changed handler has already refused and cleared a folder that cannot
+                // be written.
+                if (txtboxSEFilePath.Text == string.Empty)
+                {
+                    return;
+                }
                 DirectoryInfo dirInfo = new DirectoryInfo(txtboxSEFilePath.Text);
                 // Check write permissions
                 if (!IsNetworkDirectoryWritable(txtboxSEFilePath.Text, false) || !IsWriteable(dirInfo))
@@ -1535,7 +1556,12 @@ namespace MtlConversion
                     swApp = (SldWorks)Activator.CreateInstance(Type.GetTypeFromProgID("SldWorks.Application"));
                 }
 
-                swApp.Visible = false;
+                // A running SOLIDWORKS is the user's session and stays visible; only one started
+                // here is hidden.
+                if (!bIsAppRunning)
+                {
+                    swApp.Visible = false;
+                }
                 // Wait for the startup to complete
                 System.Threading.Thread.Sleep(1000);
                 // Retrieve the path to the installed SolidWorks executable.

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -67,6 +68,26 @@ namespace MtlConversion.Tests
             Assert.Equal(0.1, Style(style, "EmissionRed"), 6);
             Assert.Equal(exe.SolidEdgeHome + @"\\Images\textures\SW_textures\steel.jpg", style.GetAttribute("TextureFileName"));
             Assert.False(((XmlElement)mtl.SelectSingleNode("//FaceStyle[@Name='Steel:Cast Steel']")).HasAttribute("TextureFileName"));
+        }
+
+        [Fact]
+        public void LastSwatchWithoutOpticalStillMakesTheLibrary()
+        {
+            string input = Path.Combine(exe.Folder, "in.sldmat");
+            string text = File.ReadAllText(Exe.Data);
+            int optical = text.LastIndexOf("<sldcolorswatch:Optical");
+            File.WriteAllText(input, text.Remove(optical, text.IndexOf("/>", optical) + 2 - optical));
+
+            using (Process run = exe.Start(input, Path.Combine(exe.Folder, "out.mtl")))
+            {
+                bool ended = run.WaitForExit(30000);
+                if (!ended)
+                {
+                    run.Kill();
+                }
+                Assert.True(ended);
+                Assert.Contains("successfully created", run.StandardOutput.ReadToEnd());
+            }
         }
 
         [Fact]
