@@ -80,12 +80,7 @@ namespace MtlConversion.Tests
 
             using (Process run = exe.Start(input, Path.Combine(exe.Folder, "out.mtl")))
             {
-                bool ended = run.WaitForExit(30000);
-                if (!ended)
-                {
-                    run.Kill();
-                }
-                Assert.True(ended);
+                Exe.AssertEnds(run);
                 Assert.Contains("successfully created", run.StandardOutput.ReadToEnd());
             }
         }

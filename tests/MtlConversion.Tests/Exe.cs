@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using Xunit;
 
 namespace MtlConversion.Tests
 {
@@ -50,6 +51,18 @@ namespace MtlConversion.Tests
         internal string Run(params string[] args)
         {
             return Output(Start(args));
+        }
+
+        // The program ended with 0; one left running is ended, so that it takes no later test's keys.
+        internal static void AssertEnds(Process process)
+        {
+            bool ended = process.WaitForExit(30000);
+            if (!ended)
+            {
+                process.Kill();
+            }
+            Assert.True(ended);
+            Assert.Equal(0, process.ExitCode);
         }
 
         // Waits for a started process to end and gives what it printed.

@@ -48,18 +48,6 @@ namespace MtlConversion.Tests
             return window;
         }
 
-        // The program ended with 0; one left running is ended, so that it takes no later test's keys.
-        private static void AssertEnds(Process window)
-        {
-            bool ended = window.WaitForExit(30000);
-            if (!ended)
-            {
-                window.Kill();
-            }
-            Assert.True(ended);
-            Assert.Equal(0, window.ExitCode);
-        }
-
         [Fact]
         public void RunMakesTheLibrarySavesThePathsAndEnds()
         {
@@ -75,7 +63,7 @@ namespace MtlConversion.Tests
                 // Yes to overwrite the library, then OK to the count of materials.
                 AnswerMessage(main);
                 AnswerMessage(Windows());
-                AssertEnds(window);
+                Exe.AssertEnds(window);
             }
             XmlDocument mtl = new XmlDocument();
             mtl.Load(library);
@@ -91,7 +79,7 @@ namespace MtlConversion.Tests
                 string[] main = Windows();
                 Xdotool("key --delay 100 Tab Tab Tab Tab Tab space");
                 AnswerMessage(main);
-                AssertEnds(window);
+                Exe.AssertEnds(window);
             }
             Assert.True(File.Exists(library));
         }
@@ -116,7 +104,7 @@ namespace MtlConversion.Tests
                 Xdotool("mousemove --window " + main[0] + " 218 63 click 1");
                 Thread.Sleep(500);
                 Xdotool("key Escape");
-                AssertEnds(window);
+                Exe.AssertEnds(window);
             }
         }
     }
