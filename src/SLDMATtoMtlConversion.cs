@@ -35,7 +35,6 @@ namespace MtlConversion
         private static int argumentCount = 0;
         private static int errorFlag = 0;
         private static int helpFlag = 0;
-        private static string helpstring = " ";
 
         // Pointers that point to the paths that should be supplied to the migration utility
 
@@ -158,8 +157,7 @@ namespace MtlConversion
         {
             AppDomain.CurrentDomain.AssemblyResolve += new ResolveEventHandler(ResolveAssembly);
 
-            IntPtr hWndConsole;
-            hWndConsole = GetConsoleWindow();
+            IntPtr hWndConsole = GetConsoleWindow();
 
             // Based on the number of arguments received by the console, the control statement moves through the checks based 
             // on .sldmat or .mtl files and either sets the InputFilePath or OutputFilePath and supplies the control to the
@@ -302,8 +300,7 @@ namespace MtlConversion
             // anywhere in the migration.
             if (helpFlag == 1)
             {
-                helpstring = Resource1.HelpString;
-                Console.WriteLine(helpstring);
+                Console.WriteLine(Resource1.HelpString);
             }
         }
 
@@ -355,7 +352,7 @@ namespace MtlConversion
                     return;
                 }
                 // Get Material Table object to access Material Data and its actions.
-                materialTableMigration = (MatTable)application.GetMaterialTable();
+                materialTableMigration = application.GetMaterialTable();
 
                 // Extract Output Folder Path
                 if (mtlFilePath == string.Empty)
@@ -476,8 +473,7 @@ namespace MtlConversion
         {
             try
             {
-                SEInstallData seInstallData = null;
-                seInstallData = (SEInstallData)Activator.CreateInstance(Type.GetTypeFromProgID("SolidEdge.InstallData"));
+                SEInstallData seInstallData = (SEInstallData)Activator.CreateInstance(Type.GetTypeFromProgID("SolidEdge.InstallData"));
                 defaultPath = seInstallData.GetInstalledPath();
 
             }
@@ -501,7 +497,6 @@ namespace MtlConversion
             xmlreader.XmlResolver = null;
             FaceStyle faceStyle = null;
 
-            int Index;
             int istexture = 0;
             int versionY18 = 0;
 
@@ -512,7 +507,7 @@ namespace MtlConversion
             string texture = "";
             string materialN = " ";
             string classificationN = " ";
-            string[] token = new string[1000];
+            string[] token;
             xmlreader.MoveToContent();
 
             // teststr starts as a single space so that, if the install path cannot be read, the
@@ -572,7 +567,7 @@ namespace MtlConversion
                     if (xmlreader.Name == "swatchcolor" && xmlreader.NodeType != XmlNodeType.EndElement)
                     {
                         xmlreader.MoveToAttribute(0);
-                        string ss = xmlreader.Value.ToString();
+                        string ss = xmlreader.Value;
 
                         // The swatch colour is read as a six-digit hex string, two digits per
                         // channel, scaled to 0..1; for example "FF8000" gives R = 1.0, G = 128/255
@@ -598,41 +593,40 @@ namespace MtlConversion
                             xmlreader.MoveToAttribute(0);
                             // The face style just added is taken as the item whose index equals
                             // Count, so the collection is treated as one-based here.
-                            Index = faceStyles.Count;
-                            faceStyle = faceStyles.Item(Index);
+                            faceStyle = faceStyles.Item(faceStyles.Count);
                             // The Optical attributes are consumed strictly by position: the first
                             // scales the ambient colour, the second is transparency (opacity = 1 -
                             // value, so 0.25 gives 0.75), the third scales diffuse, the fourth
                             // scales specular, the fifth is shininess, the sixth
                             // scales emission. Reordering attributes in the source file shifts
                             // every property.
-                            temp1 = (float)Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            temp1 = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
                             faceStyle.AmbientRed = temp1 * R;
                             faceStyle.AmbientGreen = temp1 * G;
                             faceStyle.AmbientBlue = temp1 * B;
 
                             xmlreader.MoveToNextAttribute();
-                            temp1 = (float)Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            temp1 = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
                             faceStyle.Opacity = 1 - temp1;
 
                             xmlreader.MoveToNextAttribute();
-                            temp1 = (float)Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            temp1 = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
                             faceStyle.DiffuseRed = R * temp1;
                             faceStyle.DiffuseGreen = G * temp1;
                             faceStyle.DiffuseBlue = B * temp1;
 
                             xmlreader.MoveToNextAttribute();
-                            temp1 = (float)Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            temp1 = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
                             faceStyle.SpecularRed = R * temp1;
                             faceStyle.SpecularGreen = G * temp1;
                             faceStyle.SpecularBlue = B * temp1;
 
                             xmlreader.MoveToNextAttribute();
-                            temp1 = (float)Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            temp1 = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
                             faceStyle.Shininess = temp1;
 
                             xmlreader.MoveToNextAttribute();
-                            temp1 = (float)Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            temp1 = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
                             faceStyle.EmissionRed = R * temp1;
                             faceStyle.EmissionGreen = G * temp1;
                             faceStyle.EmissionBlue = B * temp1;
@@ -682,7 +676,7 @@ namespace MtlConversion
             }
 
             // Get Material Table object to access Material Data and actions should be performed on it.
-            materialTableFaceStyle = (MatTable)application.GetMaterialTable();
+            materialTableFaceStyle = application.GetMaterialTable();
             // Opens the file from Material Library which generates using Default Face Styles and Renderings
             document = application.Documents.Open(mtlFilePath);
 
@@ -742,7 +736,7 @@ namespace MtlConversion
                 }
 
                 // Get Material Table object to access Material Data and actions should be performed on it.
-                materialTableImport = (MatTable)application.GetMaterialTable();
+                materialTableImport = application.GetMaterialTable();
                 materialTableImport.ImportMaterialDataFromFile(xmlFilePath, mtlFilePath);
             }
 
@@ -772,8 +766,6 @@ namespace MtlConversion
             // yield, 10 ultimate stress, 11 elongation. Output Index attributes are the array
             // position plus 20.
             string[] Property = { "Face Style", "Fill Style", "VSPlus Style", "Density", "Coef. of Thermal Exp", "Thermal Conductivity", "Specific Heat", "Modulus of Elasticity", "Poisson's Ratio", "Yield Stress", "Ultimate Stress", "Elongation" };
-
-            Index = 0;
 
             while (Index < 3)
             {
@@ -843,7 +835,7 @@ namespace MtlConversion
             // Exactly 12 slots are cleared, matching the 12 entries of the property array above.
             for (int index = 0; index < 12; index++)
             {
-                sw.materialArrayNameValue[index] = Convert.ToDouble(0);
+                sw.materialArrayNameValue[index] = 0;
             }
         }
 
@@ -921,8 +913,7 @@ namespace MtlConversion
                     {
                         xmlreader.MoveToAttribute(0);
                         xmlMaterialElement = xmlDoc.CreateElement("Material");
-                        string name = "";
-                        name = xmlreader.Value;
+                        string name = xmlreader.Value;
                         if ( name != string.Empty)
                         {
                             // Only materials with a non-empty name are counted, but unnamed ones

@@ -51,7 +51,7 @@ namespace MtlConversion
             {
                 // A new double[] already holds zeros, so this loop only restates the default;
                 // values not read from the file stay 0.
-                materialArrayNameValue[i] = Convert.ToDouble(0);
+                materialArrayNameValue[i] = 0;
             }
 
         }
