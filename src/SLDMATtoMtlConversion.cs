@@ -796,7 +796,7 @@ namespace MtlConversion
 
             // Physical properties fill indices 23 to 31; elongation at position 11 is never set by
             // the reader, so it is always written as 0.
-            while (Index != 12)
+            while (Index != Property.Length)
             {
                 xmlPropertyElement = xmlDoc.CreateElement("Property");
                 xmlPropertyElement.SetAttribute("Index", (Index + 20).ToString());
@@ -832,8 +832,8 @@ namespace MtlConversion
 
         public static void init(ref solidWorksMaterialFile sw)
         {
-            // Exactly 12 slots are cleared, matching the 12 entries of the property array above.
-            for (int index = 0; index < 12; index++)
+            // Every slot is cleared; there is one for each entry of the property array above.
+            for (int index = 0; index < sw.materialArrayNameValue.Length; index++)
             {
                 sw.materialArrayNameValue[index] = 0;
             }
@@ -1333,8 +1333,7 @@ namespace MtlConversion
                     if (rule.FileSystemRights.HasFlag(FileSystemRights.Write) ||
                         rule.FileSystemRights.HasFlag(FileSystemRights.WriteAttributes) ||
                         rule.FileSystemRights.HasFlag(FileSystemRights.WriteData) ||
-                        rule.FileSystemRights.HasFlag(FileSystemRights.AppendData) ||
-                        rule.FileSystemRights.HasFlag(FileSystemRights.WriteData))
+                        rule.FileSystemRights.HasFlag(FileSystemRights.AppendData))
                     {
                         if (rule.AccessControlType == AccessControlType.Deny) return false;
                     }
@@ -1344,7 +1343,6 @@ namespace MtlConversion
                         rule.FileSystemRights.HasFlag(FileSystemRights.WriteAttributes) &&
                         rule.FileSystemRights.HasFlag(FileSystemRights.WriteData) &&
                         rule.FileSystemRights.HasFlag(FileSystemRights.AppendData) &&
-                        rule.FileSystemRights.HasFlag(FileSystemRights.WriteData) &&
                         rule.AccessControlType == AccessControlType.Allow)
                     {
                         writeAllow = true;
@@ -1795,7 +1793,7 @@ namespace MtlConversion
             // 1- The file is of format .sldmat
             // 2- The file exists
 
-            if (!string.IsNullOrEmpty(strTextSWPath) && !string.IsNullOrEmpty(strTextSWPath))
+            if (!string.IsNullOrEmpty(strTextSWPath))
             {
                 if (!strTextSWPath.EndsWith(Resource1.strExtension_SLDMAT))
                 {

@@ -47,7 +47,7 @@ namespace MtlConversion
         public solidWorksMaterialFile()
         {
             // Initialize the material file values to zero
-            for (int i = 0; i < 12; i++) // Set the element of an area of memory to zero
+            for (int i = 0; i < materialArrayNameValue.Length; i++) // Set the element of an area of memory to zero
             {
                 // A new double[] already holds zeros, so this loop only restates the default;
                 // values not read from the file stay 0.
