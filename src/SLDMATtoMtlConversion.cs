@@ -500,9 +500,9 @@ namespace MtlConversion
             int istexture = 0;
             int versionY18 = 0;
 
-            float temp1;
-            string teststr1 = @"\Program";
-            string teststr = " ";
+            float opticalValue;
+            string programFolder = @"\Program";
+            string installPath = " ";
             string path = " ";
             string texture = "";
             string materialN = " ";
@@ -510,18 +510,18 @@ namespace MtlConversion
             string[] token;
             xmlreader.MoveToContent();
 
-            // teststr starts as a single space so that, if the install path cannot be read, the
+            // installPath starts as a single space so that, if the install path cannot be read, the
             // EndsWith test is false and texture paths are built from that space.
-            getDefaultPath(ref teststr);
+            getDefaultPath(ref installPath);
 
             // When the install path ends in "\Program", that trailing segment is replaced by a
             // single backslash so the texture folder is resolved under the install root;
             // versionY18 records that this happened and selects the matching separator below.
-            if (teststr.EndsWith(teststr1))
+            if (installPath.EndsWith(programFolder))
             {
                 versionY18 = 1;
-                int index = teststr.LastIndexOf(teststr1);
-                teststr = teststr.Remove(index, teststr1.Length).Insert(index, "\\");
+                int index = installPath.LastIndexOf(programFolder);
+                installPath = installPath.Remove(index, programFolder.Length).Insert(index, "\\");
             }
 
             try
@@ -557,25 +557,25 @@ namespace MtlConversion
                         {
                             // Without the trimmed suffix, the install path is assumed to already
                             // end in a separator, so no extra backslash is added before "Images".
-                            path = teststr + @"Images\textures\SW_textures\" + texture;
+                            path = installPath + @"Images\textures\SW_textures\" + texture;
                         }
                         else
                         {
-                            path = teststr + @"\Images\textures\SW_textures\" + texture;
+                            path = installPath + @"\Images\textures\SW_textures\" + texture;
                         }
                     }
                     if (xmlreader.Name == "swatchcolor" && xmlreader.NodeType != XmlNodeType.EndElement)
                     {
                         xmlreader.MoveToAttribute(0);
-                        string ss = xmlreader.Value;
+                        string swatchColor = xmlreader.Value;
 
                         // The swatch colour is read as a six-digit hex string, two digits per
                         // channel, scaled to 0..1; for example "FF8000" gives R = 1.0, G = 128/255
                         // ≈ 0.502, B = 0. A value shorter than six characters makes Substring
                         // throw, which ends the whole face-style pass through the outer catch.
-                        float R = Convert.ToSingle(int.Parse(ss.Substring(0, 2).Trim(), System.Globalization.NumberStyles.HexNumber), System.Globalization.CultureInfo.InvariantCulture) / 255;
-                        float G = Convert.ToSingle(int.Parse(ss.Substring(2, 2).Trim(), System.Globalization.NumberStyles.HexNumber), System.Globalization.CultureInfo.InvariantCulture) / 255;
-                        float B = Convert.ToSingle(int.Parse(ss.Substring(4, 2).Trim(), System.Globalization.NumberStyles.HexNumber), System.Globalization.CultureInfo.InvariantCulture) / 255;
+                        float R = Convert.ToSingle(int.Parse(swatchColor.Substring(0, 2).Trim(), System.Globalization.NumberStyles.HexNumber), System.Globalization.CultureInfo.InvariantCulture) / 255;
+                        float G = Convert.ToSingle(int.Parse(swatchColor.Substring(2, 2).Trim(), System.Globalization.NumberStyles.HexNumber), System.Globalization.CultureInfo.InvariantCulture) / 255;
+                        float B = Convert.ToSingle(int.Parse(swatchColor.Substring(4, 2).Trim(), System.Globalization.NumberStyles.HexNumber), System.Globalization.CultureInfo.InvariantCulture) / 255;
                         // A new face style named "classification:material" is added for each
                         // swatch; the next lines take it back as the last item of the collection,
                         // so this Add must stay immediately before that lookup.
@@ -600,36 +600,36 @@ namespace MtlConversion
                             // scales specular, the fifth is shininess, the sixth
                             // scales emission. Reordering attributes in the source file shifts
                             // every property.
-                            temp1 = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
-                            faceStyle.AmbientRed = temp1 * R;
-                            faceStyle.AmbientGreen = temp1 * G;
-                            faceStyle.AmbientBlue = temp1 * B;
+                            opticalValue = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            faceStyle.AmbientRed = opticalValue * R;
+                            faceStyle.AmbientGreen = opticalValue * G;
+                            faceStyle.AmbientBlue = opticalValue * B;
 
                             xmlreader.MoveToNextAttribute();
-                            temp1 = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
-                            faceStyle.Opacity = 1 - temp1;
+                            opticalValue = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            faceStyle.Opacity = 1 - opticalValue;
 
                             xmlreader.MoveToNextAttribute();
-                            temp1 = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
-                            faceStyle.DiffuseRed = R * temp1;
-                            faceStyle.DiffuseGreen = G * temp1;
-                            faceStyle.DiffuseBlue = B * temp1;
+                            opticalValue = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            faceStyle.DiffuseRed = R * opticalValue;
+                            faceStyle.DiffuseGreen = G * opticalValue;
+                            faceStyle.DiffuseBlue = B * opticalValue;
 
                             xmlreader.MoveToNextAttribute();
-                            temp1 = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
-                            faceStyle.SpecularRed = R * temp1;
-                            faceStyle.SpecularGreen = G * temp1;
-                            faceStyle.SpecularBlue = B * temp1;
+                            opticalValue = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            faceStyle.SpecularRed = R * opticalValue;
+                            faceStyle.SpecularGreen = G * opticalValue;
+                            faceStyle.SpecularBlue = B * opticalValue;
 
                             xmlreader.MoveToNextAttribute();
-                            temp1 = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
-                            faceStyle.Shininess = temp1;
+                            opticalValue = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            faceStyle.Shininess = opticalValue;
 
                             xmlreader.MoveToNextAttribute();
-                            temp1 = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
-                            faceStyle.EmissionRed = R * temp1;
-                            faceStyle.EmissionGreen = G * temp1;
-                            faceStyle.EmissionBlue = B * temp1;
+                            opticalValue = Convert.ToSingle(xmlreader.Value, System.Globalization.CultureInfo.InvariantCulture);
+                            faceStyle.EmissionRed = R * opticalValue;
+                            faceStyle.EmissionGreen = G * opticalValue;
+                            faceStyle.EmissionBlue = B * opticalValue;
                         }
 
                         // The texture flag is cleared here so a texture found for one material is
@@ -1313,11 +1313,11 @@ namespace MtlConversion
             }
         }
 
-        public static bool IsWriteable(DirectoryInfo me)
+        public static bool IsWriteable(DirectoryInfo directory)
         {
             try
             {
-                var rules = me.GetAccessControl().GetAccessRules(true, true, typeof(SecurityIdentifier));
+                var rules = directory.GetAccessControl().GetAccessRules(true, true, typeof(SecurityIdentifier));
                 var currentUser = WindowsIdentity.GetCurrent();
                 bool writeAllow = false;
                 string userSid = currentUser.User.Value;
@@ -1562,16 +1562,16 @@ namespace MtlConversion
 
                 // Constants for material database name
                 string sldMtlDBToSearch = Resource1.strMaterialName_SldMaterial;
-                string DinMtlDBToSearch = Resource1.strMaterialName_Din;
+                string dinMtlDBToSearch = Resource1.strMaterialName_Din;
 
                 // Variables to hold material database paths
                 string sldMtlDBTemp = "";
-                string finMtlDBTemp = "";
-                string materialFileRoot = "";
+                string dinMtlDBTemp = "";
+                string otherMtlDBTemp = "";
 
                 // Convert strings to uppercase for comparison.
                 sldMtlDBToSearch = sldMtlDBToSearch.ToUpper();
-                DinMtlDBToSearch = DinMtlDBToSearch.ToUpper();
+                dinMtlDBToSearch = dinMtlDBToSearch.ToUpper();
 
                 // Loop through array of material database paths
                 for (int i = 0; i < count; i++)
@@ -1587,14 +1587,14 @@ namespace MtlConversion
                     {
                         sldMtlDBTemp = dbpath;
                     }
-                    else if (String.Equals(dbName, DinMtlDBToSearch))
+                    else if (String.Equals(dbName, dinMtlDBToSearch))
                     {
-                        finMtlDBTemp = dbpath;
+                        dinMtlDBTemp = dbpath;
                     }
                     else
                     {
                         // Any other database is kept as fallback.
-                        materialFileRoot = dbpath;
+                        otherMtlDBTemp = dbpath;
                     }
                 }
 
@@ -1604,13 +1604,13 @@ namespace MtlConversion
                 {
                     strInputMaterialFilePath = sldMtlDBTemp;
                 }
-                else if (!String.IsNullOrEmpty(finMtlDBTemp))
+                else if (!String.IsNullOrEmpty(dinMtlDBTemp))
                 {
-                    strInputMaterialFilePath = finMtlDBTemp;
+                    strInputMaterialFilePath = dinMtlDBTemp;
                 }
                 else
                 {
-                    strInputMaterialFilePath = materialFileRoot;
+                    strInputMaterialFilePath = otherMtlDBTemp;
                 }
 
                 // Only an instance started here is closed, so a user's open SOLIDWORKS session is
@@ -1643,21 +1643,21 @@ namespace MtlConversion
             {
                 string strTempKeyPath = _strSERegistryPath + Resource1.strKeyPathMtlConversion;
                 // Retrieves one or all of the value strings is associated with a subkey.
-                RegistryKey hklmKey = Registry.CurrentUser.OpenSubKey(strTempKeyPath);
-                if (hklmKey == null)
+                RegistryKey hkcuKey = Registry.CurrentUser.OpenSubKey(strTempKeyPath);
+                if (hkcuKey == null)
                 {
                     return;
                 }
                 string strPath_SE = "";
                 string strPath_SW = "";
                 // Retrieves the key/value pair specified by the key
-                if (hklmKey != null)
+                if (hkcuKey != null)
                 {
                     // ToString on a missing value throws, which the catch turns into empty paths
                     // and isFound false; the null checks below therefore never see null.
-                    strPath_SE = hklmKey.GetValue(Resource1.strRegName_Path_SE).ToString();
-                    strPath_SW = hklmKey.GetValue(Resource1.strRegName_Path_SW).ToString();
-                    hklmKey.Close();
+                    strPath_SE = hkcuKey.GetValue(Resource1.strRegName_Path_SE).ToString();
+                    strPath_SW = hkcuKey.GetValue(Resource1.strRegName_Path_SW).ToString();
+                    hkcuKey.Close();
                 }
 
                 if (strPath_SE != null)
@@ -1717,19 +1717,19 @@ namespace MtlConversion
             try
             {
                 string strTempKeyPath = _strSERegistryPath + Resource1.strKeyPathMtlConversion;
-                RegistryKey hklmKey = Registry.CurrentUser.OpenSubKey(strTempKeyPath, true);
-                if (hklmKey == null)
+                RegistryKey hkcuKey = Registry.CurrentUser.OpenSubKey(strTempKeyPath, true);
+                if (hkcuKey == null)
                 {
-                    hklmKey = Registry.CurrentUser.CreateSubKey(strTempKeyPath);
+                    hkcuKey = Registry.CurrentUser.CreateSubKey(strTempKeyPath);
                 }
 
-                if (hklmKey != null)
+                if (hkcuKey != null)
                 {
                     // Set Registry value Path_SE of Key(which includes full SE registry path + Key path present in resource) as _strTxtFrmUI_SE (txtboxSEFilePath.Text)
-                    hklmKey.SetValue(Resource1.strRegName_Path_SE, _strTxtFrmUI_SE);
+                    hkcuKey.SetValue(Resource1.strRegName_Path_SE, _strTxtFrmUI_SE);
                     // Set Registry value Path_SW of Key(which includes full SE registry path + Key path present in resource) as _strTxtFrmUI_SW (txtboxSWFilePath.Text)
-                    hklmKey.SetValue(Resource1.strRegName_Path_SW, _strTxtFrmUI_SW);
-                    hklmKey.Close();
+                    hkcuKey.SetValue(Resource1.strRegName_Path_SW, _strTxtFrmUI_SW);
+                    hkcuKey.Close();
                 }
             }
             catch { }
